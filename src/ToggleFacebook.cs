@@ -1,6 +1,5 @@
 using UnityEngine;
 using Cross;
-using MiniJSON;
 
 public class ToggleFacebook : MonoBehaviour {
 

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BuyDiamondButton : MonoBehaviour
+{
+	public enum CurrencyType
+	{
+		Diamond,
+		Coin,
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CatSelectWindow : MonoBehaviour
+{
+	public static bool CatSelectOpenFlag;
+}

@@ -1,0 +1,7 @@
+public static class FacebookAccess
+{
+	public static bool isFBLoggedIn()
+	{
+		return FB.IsLoggedIn;
+	}
+}

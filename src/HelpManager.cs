@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HelpManager : MonoBehaviour
+{
+	public bool HelpFlag;
+}

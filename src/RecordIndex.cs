@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class RecordIndex : MonoBehaviour
+{
+	public UILabel titleText;
+	public UILabel valueText;
+}

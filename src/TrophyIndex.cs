@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TrophyIndex : MonoBehaviour
+{
+	public UILabel titleText;
+	public UISprite trophy;
+}

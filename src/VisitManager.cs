@@ -1,0 +1,4 @@
+public class VisitManager
+{
+	public static bool VisitMode;
+}

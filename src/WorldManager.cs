@@ -1,0 +1,11 @@
+public class WorldManager
+{
+	public enum Mode
+	{
+		Normal,
+		Difficult,
+		Infinity,
+	}
+
+	public static Mode worldMode;
+}

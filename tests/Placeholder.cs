@@ -1,0 +1,5 @@
+public class Placeholder
+{
+	[Xunit.Fact]
+	public void Runs() { }
+}
