@@ -44,13 +44,15 @@ public class RecordManager : MonoBehaviour {
         // Must run before InitRecord and InitTrophy, because the height they compute starts from
         // the default height stored here.
         InitCameraDragCollider();
+        // Runs before the record tab is selected, so the resize inside it targets the trophy
+        // collider.
+        InitTrophy();
         // recordWindowFlag starts false, so this call passes the early return and shows the record
         // window.
         InitTab();
         // Runs while the record tab is selected, so the resize inside it targets the record
         // collider.
         InitRecord();
-        InitTrophy();
     }
 
     void Update() {
@@ -235,7 +237,7 @@ public class RecordManager : MonoBehaviour {
 
         for (int i = 0, l = this.trophyIndexList.Count; i < l; i++) {
             tempVec = trophyIndexList[i].transform.localPosition;
-            tempVec.y = this.trophyIndexOriginal.transform.localPosition.y - (i * this.recordIndexHeight);
+            tempVec.y = this.trophyIndexOriginal.transform.localPosition.y - (i * this.trophyIndexHeight);
             trophyIndexList[i].transform.localPosition = tempVec;
         }
 

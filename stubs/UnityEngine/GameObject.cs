@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not the engine itself): game objects, their activation and messages.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -58,6 +59,8 @@ namespace UnityEngine
 			}
 			return default;
 		}
+
+		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
