@@ -14,17 +14,13 @@ public class ShopAndAdTests : SceneTest
 		Assert.Equal("Not enough coins.\nGo to the shop?", Field<UILabel>(check, "label").text);
 		Assert.True(Field<MessageWindow>(check, "coinShopWindow").openFlag);
 		Assert.False(check.diamondShopWindow.shopWindow.openFlag);
-	}
 
-	[Fact]
-	public void DiamondsGoToTheDiamondShopAndAMissingCoinShopDoesNothing()
-	{
-		Run("new BuyCheckWindow", "call BuyCheckWindow.SetCurrencyType Diamond", "call BuyCheckWindow.ClickCheckWindow");
-		var check = Get<BuyCheckWindow>("BuyCheckWindow");
+		Run("call BuyCheckWindow.SetCurrencyType Diamond", "call BuyCheckWindow.ClickCheckWindow");
 		Assert.Equal("diamond", Field<UISprite>(check, "sprite").spriteName);
 		Assert.Equal("Not enough diamonds.\nGo to the shop?", Field<UILabel>(check, "label").text);
 		Assert.True(check.diamondShopWindow.shopWindow.openFlag);
 
+		// With the coin shop window missing, the click does nothing.
 		Run("set BuyCheckWindow.coinShopWindow null", "call BuyCheckWindow.SetCurrencyType Coin", "call BuyCheckWindow.ClickCheckWindow");
 	}
 
