@@ -129,17 +129,14 @@ public static class Program
 		go.SetActive(false);
 		Component c = go.AddComponent(type);
 		above.Add(c);
-		for (Type t = type; t != typeof(Component); t = t.BaseType)
+		foreach (FieldInfo f in Engine.SerializedFields(type))
 		{
-			foreach (FieldInfo f in t.GetFields(Public | NonPublic | Instance | DeclaredOnly))
-			{
-				Type ft = f.FieldType;
-				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(c) != null) continue;
-				if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));   // as Unity's serializer makes it
-				else if (ft == typeof(GameObject)) f.SetValue(c, Child(f.Name, c.transform));
-				else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
-					f.SetValue(c, above.LastOrDefault(ft.IsInstanceOfType) ?? Make(ft, Child(f.Name, c.transform), above));
-			}
+			Type ft = f.FieldType;
+			if (f.GetValue(c) != null) continue;
+			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));   // as Unity's serializer makes it
+			else if (ft == typeof(GameObject)) f.SetValue(c, Child(f.Name, c.transform));
+			else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
+				f.SetValue(c, above.LastOrDefault(ft.IsInstanceOfType) ?? Make(ft, Child(f.Name, c.transform), above));
 		}
 		above.RemoveAt(above.Count - 1);
 		go.SetActive(active);

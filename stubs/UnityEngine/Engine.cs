@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Newtonsoft.Json;
 
 namespace UnityEngine
@@ -42,6 +43,18 @@ namespace UnityEngine
 			foreach (var b in live)
 			{
 				if (b.started && Runs(b)) b.Call("Update");
+			}
+		}
+
+		/// <summary>The fields a scene keeps for a component: public or [SerializeField], not readonly.</summary>
+		public static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			for (Type t = type; t != typeof(Component); t = t.BaseType)
+			{
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly) yield return f;
+				}
 			}
 		}
 
