@@ -281,7 +281,7 @@ public class RecordManager : MonoBehaviour {
         }
         else {
             tempVec = this.cameraDragCollider_trophy.transform.localScale;
-            tempVec.y = this.cameraDragColliderDefHeight + (indexCount * this.recordIndexOriginal.transform.localScale.y);
+            tempVec.y = this.cameraDragColliderDefHeight + (indexCount * this.trophyIndexOriginal.transform.localScale.y);
             this.cameraDragCollider_trophy.transform.localScale = tempVec;
         }
 
