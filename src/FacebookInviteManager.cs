@@ -56,7 +56,7 @@ public class FacebookInviteManager : MonoBehaviour
 	private Vector3 pos;
 
 	private System.Action success;
-	private System.Nullable<int> timeLimit;
+	private int? timeLimit;
 	private Cross.FacebookResult fr;
 	private List<string> trueFriendIdList = new List<string>();
 	private SuccessType successType = SuccessType.None;
@@ -122,9 +122,6 @@ public class FacebookInviteManager : MonoBehaviour
 		// The flag is cleared again when the list is built or in the failure handler.
 		facebookInviteUserLoad = true;
 		activeFalse.SetActive(true);
-		List<string> mylist = new List<string> ();
-		mylist.Add ("device_id");
-		mylist.Add (Global.deviceId);
 		// Requests at most 100 friends, with only their first names.
 		Cross.FacebookManager.GetFriends(100, delegate(FBResult fbr){
 			ReceiveFacebookID(Cross.FBResultCustom.Deserialize(fbr));
@@ -203,7 +200,7 @@ public class FacebookInviteManager : MonoBehaviour
 		}
 
 		facebookInviteWindowTitleLabel.text = LocalizationCustom.Japanese (LocalizationCustom.LocalizeType.Normal) ? "友達招待" : "Invitation";
-		if ((timeLimit.HasValue ? timeLimit.Value : 0) > 0) {
+		if (timeLimit > 0) {
 			facebookInviteWindowNotesLabel.text = LocalizationCustom.Japanese (LocalizationCustom.LocalizeType.Normal) ? "お友達を招待出来るのは一日三回までだよ！" : "Friend can be invited only three times in a day.";
 		} else {
 			facebookInviteWindowNotesLabel.text = LocalizationCustom.Japanese (LocalizationCustom.LocalizeType.Normal) ? "お友達を招待出来るのはそれぞれ一回までだよ！" : "Each friend can be invited only once.";
@@ -229,7 +226,7 @@ public class FacebookInviteManager : MonoBehaviour
 			if (fr.friends.data [i] == null) {
 				continue;
 			}
-			obj = Instantiate(facebookInviteButton) as FacebookInviteButton;
+			obj = Instantiate(facebookInviteButton);
 			obj.transform.name = "facebookInviteButton " + inviteNum;
 			obj.transform.parent = facebookInviteButton.transform.parent;
 			obj.transform.localScale = facebookInviteButton.transform.localScale * Scale;
@@ -250,7 +247,7 @@ public class FacebookInviteManager : MonoBehaviour
 		// 1 slot the single slot is at 0.
 		startPosX = -(needUserNum - 1) * UnderDistanceX / 2;
 		for(int i=0,ni=needUserNum;i<ni;i++){
-			obj = Instantiate(facebookInviteButtonDecision) as FacebookInviteButton;
+			obj = Instantiate(facebookInviteButtonDecision);
 			obj.transform.name = "facebookInviteButtonDecision " + i;
 			obj.transform.parent = facebookInviteButtonDecision.transform.parent;
 			obj.transform.localScale = facebookInviteButtonDecision.transform.localScale;
@@ -397,7 +394,7 @@ public class FacebookInviteManager : MonoBehaviour
 			}
 			facebookInviteButtonDecisionList[findNum].userId = button.userId;
 			facebookInviteButtonDecisionList[findNum].friendName.text = button.friendName.text;
-			facebookInviteButtonDecisionList [findNum].friendIcon.GetComponent<Renderer> ().material.mainTexture = button.friendIcon.GetComponent<Renderer> ().material.mainTexture;
+			facebookInviteButtonDecisionList [findNum].friendIcon.material.mainTexture = button.friendIcon.material.mainTexture;
 			facebookInviteButtonDecisionList [findNum].friendIcon.transform.localScale = button.friendIcon.transform.localScale;
 			facebookInviteButtonDecisionList[findNum].friendName.gameObject.SetActive(true);
 			facebookInviteButtonDecisionList[findNum].friendIcon.gameObject.SetActive(true);
