@@ -4,15 +4,10 @@ using Cross;
 
 public class FacebookAppRequestButtonCustom : MonoBehaviour 
 {
-	public FacebookAppRequestButtonCustom()
-	{
-	}
-
 	private void OnClick()
 	{
 		// Opens the invite window through the shared manager; this button keeps no state of its
 		// own.
 		MainManager.instance.facebookInviteManager.OpenFacebookInviteWindowHeart();
-        return;
 	}
 }

@@ -54,7 +54,7 @@ public class FacebookInviteButton : MonoBehaviour
 			dummySprite.SetDimensions((int)size, (int)size);
 		}
 		
-		friendIcon.GetComponent<Renderer>().material.mainTexture = texture;
+		friendIcon.material.mainTexture = texture;
 		friendIcon.gameObject.SetActive(true);
 	}
 }

@@ -63,7 +63,7 @@ public class FacebookLoginButtonCustom : MonoBehaviour
 	{
 		if(FB.IsLoggedIn)
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 			return;
 		}
 		FacebookManager.Login(
@@ -73,9 +73,9 @@ public class FacebookLoginButtonCustom : MonoBehaviour
 				{
 					// The callback can arrive after this object is destroyed, so the null checks
 					// guard the SetActive call.
-					if(this != null && base.gameObject != null)
+					if(this != null && gameObject != null)
 					{
-						base.gameObject.SetActive(false);
+						gameObject.SetActive(false);
 					}
 					LoginComplete();
 				}
